@@ -88,20 +88,20 @@ namespace clippit
         {
             switch (m.Msg)
             {
-                case NativeMethods.WM_DRAWCLIPBOARD:
+                case (int)win32.Msg.WM_DRAWCLIPBOARD:
                     ClipUpdate();
-                    NativeMethods.SendMessage(viewerNext, (uint)m.Msg, m.WParam, m.LParam);
+                    win32.SendMessage(viewerNext, (uint)m.Msg, m.WParam, m.LParam);
                     break;
-                case NativeMethods.WM_CHANGECBCHAIN:
+                case (int)win32.Msg.WM_CHANGECBCHAIN:
                     if (m.WParam == viewerNext) viewerNext = m.LParam;
-                    else NativeMethods.SendMessage(viewerNext, (uint)m.Msg, m.WParam, m.LParam);
+                    else win32.SendMessage(viewerNext, (uint)m.Msg, m.WParam, m.LParam);
                     break;
                 default: base.WndProc(ref m); break;
             }
         }
 
-        private void ClipChainJoin() { viewerNext = NativeMethods.SetClipboardViewer(this.Handle); }
-        private void ClipChainLeave() { NativeMethods.ChangeClipboardChain(this.Handle, viewerNext); }
+        private void ClipChainJoin() { viewerNext = win32.SetClipboardViewer(this.Handle); }
+        private void ClipChainLeave() { win32.ChangeClipboardChain(this.Handle, viewerNext); }
 
         private void ClipUpdate()
         {
@@ -179,7 +179,7 @@ namespace clippit
         {
             gridClips.Rows.Clear();
             foreach (Clip C in Clips)
-                gridClips.Rows.Add(Icons[C.Icon], C.Display, Icons["Delete"]);
+                gridClips.Rows.Add(Bitmap.FromHicon(Icons[C.Icon].Handle), C.Display, imgDelete);
         }
 
         private void UpdateMenu()
