@@ -60,6 +60,7 @@ namespace clippit
             {
                 MessageBox.Show("Error Loading Icons", "clippit",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
+                ReallyClose = true;
                 Close();
                 return;
             }
@@ -194,7 +195,7 @@ namespace clippit
                 clipback = clipback.Replace("\r", "");
                 clipback = clipback.Replace("\n", " ");
                 if (clipback.Length > menuLen) clipback = clipback.Substring(0, menuLen - 3) + "...";
-                mnuTray.Items.Add(clipback,Bitmap.FromHicon(Icons[Clips[j].Icon].Handle));
+                mnuTray.Items.Add(clipback,Bitmap.FromHicon(Icons[Clips[j].Icon].Handle)).MouseDown += mnuTray_ItemMouseDown;
             }
             mnuTray.Items.Add("-");
             mnuTray.Items.Add("Clear All", imgDelete);
@@ -219,6 +220,9 @@ namespace clippit
         }
 
         MouseButtons mnuTray_Hit;
+        private void mnuTray_ItemMouseDown(object sender, MouseEventArgs e)
+        { mnuTray_Hit = e.Button; }
+
         private void mnuTray_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             mnuTray.Hide();

@@ -2,7 +2,7 @@ using System;
 
 namespace clippit.Tests
 {
-    // Runs NUnit on this exe in its own AppDomain, so that Application.StartupPath
+    // Runs NUnit on this exe in this process and AppDomain, so that Application.StartupPath
     // is the folder clippit.exe, its icons and config.txt stand in.
     static class Program
     {
