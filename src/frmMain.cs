@@ -79,6 +79,7 @@ namespace clippit
         {
             if (!ReallyClose)
             {
+                if (e.CloseReason == CloseReason.WindowsShutDown) { ClipChainLeave(); return; }
                 e.Cancel = true;
                 WindowState = FormWindowState.Minimized;
                 Hide();
@@ -90,7 +91,8 @@ namespace clippit
             switch (m.Msg)
             {
                 case (int)win32.Msg.WM_DRAWCLIPBOARD:
-                    ClipUpdate();
+                    try { ClipUpdate(); }
+                    catch (Exception) { }
                     win32.SendMessage(viewerNext, (uint)m.Msg, m.WParam, m.LParam);
                     break;
                 case (int)win32.Msg.WM_CHANGECBCHAIN:
@@ -152,7 +154,7 @@ namespace clippit
             }
 
             if (display.Length > windowLen)
-                display = display.Substring(0, windowLen - 3) + "...";
+                display = display.Substring(0, Math.Max(windowLen - 3, 0)) + "...";
 
             if (icon != "Unknown")
             {
@@ -194,7 +196,7 @@ namespace clippit
                 String clipback = Clips[j].Display;
                 clipback = clipback.Replace("\r", "");
                 clipback = clipback.Replace("\n", " ");
-                if (clipback.Length > menuLen) clipback = clipback.Substring(0, menuLen - 3) + "...";
+                if (clipback.Length > menuLen) clipback = clipback.Substring(0, Math.Max(menuLen - 3, 0)) + "...";
                 mnuTray.Items.Add(clipback,Bitmap.FromHicon(Icons[Clips[j].Icon].Handle)).MouseDown += mnuTray_ItemMouseDown;
             }
             mnuTray.Items.Add("-");

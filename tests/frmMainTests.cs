@@ -171,6 +171,11 @@ namespace clippit.Tests
             Clipboard.SetDataObject(unknown);
             Copy("after");
             Assert.AreEqual(new string[] { "after", "a.txt, docs", "rich", "bold" }, Column(1));
+
+            Clipboard.Clear(); // emptied as the notice arrives: nothing to read, and no throw
+            object[] notice = { Message.Create(form.Handle, (int)win32.Msg.WM_DRAWCLIPBOARD, IntPtr.Zero, IntPtr.Zero) };
+            form.GetType().GetMethod("WndProc", Hidden).Invoke(form, notice);
+            Assert.AreEqual(4, Clips().Count);
         }
 
         [Test]
@@ -181,6 +186,11 @@ namespace clippit.Tests
             Copy("two");
             Copy("three and more");
             Assert.AreEqual(new string[] { "three...", "two" }, Column(1));
+
+            Restart("windowLen 2\nmenuLen 2\n"); // Options allow lengths below the "..."
+            Copy("abc");
+            Assert.AreEqual(new string[] { "..." }, Column(1));
+            Assert.AreEqual("...", MenuTexts()[0]);
         }
 
         [Test]
@@ -301,6 +311,20 @@ namespace clippit.Tests
             Assert.AreEqual("3", form.Configuration.Get("menuClips"));
             Assert.AreEqual(400, form.Width);
             Assert.AreEqual(300, form.Height);
+        }
+
+        [Test]
+        public void ClosingTheWindowHidesItButAShutdownClosesIt()
+        {
+            FormClosingEventArgs user = new FormClosingEventArgs(CloseReason.UserClosing, false);
+            Raise(form, "OnFormClosing", user);
+            Assert.IsTrue(user.Cancel);
+            Assert.IsFalse(form.Visible);
+
+            FormClosingEventArgs shutdown = new FormClosingEventArgs(CloseReason.WindowsShutDown, false);
+            Raise(form, "OnFormClosing", shutdown);
+            Assert.IsFalse(shutdown.Cancel);
+            Assert.AreEqual(IntPtr.Zero, win32.SetClipboardViewer(IntPtr.Zero), "still in the chain");
         }
 
         [Test]
