@@ -193,11 +193,11 @@ namespace clippit
             if (Clips.Count < i) i = Clips.Count;
             for (int j = 0; j < i; j++)
             {
-                String clipback = Clips[j].Display;
-                clipback = clipback.Replace("\r", "");
-                clipback = clipback.Replace("\n", " ");
-                if (clipback.Length > menuLen) clipback = clipback.Substring(0, Math.Max(menuLen - 3, 0)) + "...";
-                mnuTray.Items.Add(clipback,Bitmap.FromHicon(Icons[Clips[j].Icon].Handle)).MouseDown += mnuTray_ItemMouseDown;
+                String menuText = Clips[j].Display;
+                menuText = menuText.Replace("\r", "");
+                menuText = menuText.Replace("\n", " ");
+                if (menuText.Length > menuLen) menuText = menuText.Substring(0, Math.Max(menuLen - 3, 0)) + "...";
+                mnuTray.Items.Add(menuText,Bitmap.FromHicon(Icons[Clips[j].Icon].Handle)).MouseDown += mnuTray_ItemMouseDown;
             }
             mnuTray.Items.Add("-");
             mnuTray.Items.Add("Clear All", imgDelete);
@@ -261,13 +261,13 @@ namespace clippit
             }
 
             int i = 0;
-            bool overFlow = false;
+            bool found = false;
             while (mnuTray.Items[i].Image != null)
             {
-                if (mnuTray.Items[i] == e.ClickedItem) { overFlow = true; break; }
+                if (mnuTray.Items[i] == e.ClickedItem) { found = true; break; }
                 i++;
             }
-            if (!overFlow) return;
+            if (!found) return;
 
             if (mnuTray_Hit == MouseButtons.Left)
             {
