@@ -176,7 +176,7 @@ namespace clippit
 
         private void gridClips_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         { if (e.ColumnIndex == 1) { Clip C = Clips[e.RowIndex]; Clips.RemoveAt(e.RowIndex);
-            C.SetToClipboard(); C = null; UpdateGrid(); UpdateMenu(); } }
+            C.SetToClipboard(); UpdateGrid(); UpdateMenu(); } }
         
         private void UpdateGrid()
         {
@@ -272,7 +272,7 @@ namespace clippit
             if (mnuTray_Hit == MouseButtons.Left)
             {
                 Clip C = Clips[i]; Clips.RemoveAt(i);
-                C.SetToClipboard(); C = null;
+                C.SetToClipboard();
             }
             if (mnuTray_Hit == MouseButtons.Right)
             {
