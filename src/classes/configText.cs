@@ -51,7 +51,7 @@ namespace amp
                     }
                     if (i < 0) return false;
 
-                    string v = x.Substring(j, i);
+                    string name = x.Substring(j, i);
 
                     ParsePos = ParsePosition.Whitespace;
                     i = j + i;
@@ -61,18 +61,18 @@ namespace amp
 
                     ParsePos = ParsePosition.Value;
                     j = i;
-                    string d;
+                    string value;
 					if (x[i] == '\"')
 					{
 						j++;
 						i = x.IndexOf('\"',j) - j;
 						if (i < 0) return false;
-						d = x.Substring(j,i);
+						value = x.Substring(j,i);
 					}
-					else d = x.Substring(j);
+					else value = x.Substring(j);
 					
-                    if (settings.ContainsKey(v)) settings[v] = d;
-                    else settings.Add(v, d);
+                    if (settings.ContainsKey(name)) settings[name] = value;
+                    else settings.Add(name, value);
                 }
             }
             f.Close();
