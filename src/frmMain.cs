@@ -128,7 +128,7 @@ namespace clippit
             if (formats.Contains("text"))
             { display = Clipboard.GetText(); icon = "Text"; }
 
-            if (formats.Contains("unicode text"))
+            if (formats.Contains("unicodetext"))
             { display = Clipboard.GetText(TextDataFormat.Text); icon = "Text"; }
 
             if (formats.Contains("html format"))
